@@ -84,4 +84,13 @@ public class VK2WSTests
             Assert.Equal(10936.0, sheet.GetRow(2).GetCell(1).NumericCellValue);
         }
     }
+
+    [Fact]
+    public void ReportWritesDatesAsText()
+    {
+        ExcelAgent agent = new ExcelAgent();
+        agent.Open("Report/ZENVAREL/ZENVARELSummaryReport.xls");
+        agent.CreateNewSheet("", "Technical_Sales_Artical", "S", "", "");
+        agent.SetCellValue(2, 1, DateTime.Today);
+    }
 }

@@ -30,7 +30,7 @@ namespace WPFExcelReport
         {
             IRow r = sheet.GetRow(row - 1) ?? sheet.CreateRow(row - 1);
             ICell cell = r.CreateCell(col - 1);
-            if (value is string || value is DBNull)
+            if (value is string || value is DBNull || value is DateTime)
                 cell.SetCellValue(value.ToString());
             else
                 cell.SetCellValue(Convert.ToDouble(value));
