@@ -162,18 +162,18 @@ namespace WPFExcelReport
         public void REPORT2EXCEL(string fileType)
         {
             Queue Sheets = new Queue();
-            string sSheetName = "";
             string sFileName = "";
-            string txn_struc = "Technical_Sales_Artical";
+            string sSheetName = "";
+            string sTemplateSheet = "Technical_Sales_Artical";
             strExcelFile="ZENVAREL\\ZENVARELSummaryReport.xls";
             string filex = "C:\\obvezo.w\\Report\\" + strExcelFile;
             exAgent.Open(filex);
             exAgent.Company = "";
             exAgent.strExcelFile = strExcelFile;
-            string xxxt = System.DateTime.Now.Year.ToString()+System.DateTime.Now.Month.ToString()+System.DateTime.Now.Day.ToString();
-            sSheetName = "Development\\品种订单排名" + xxxt + ".xls";
-            sFileName = System.DateTime.Now.ToShortTimeString().Replace(":", "");
-            exAgent.CreateNewSheet(sSheetName, txn_struc, sFileName, "", "");
+            string sDate = System.DateTime.Now.Year.ToString()+System.DateTime.Now.Month.ToString()+System.DateTime.Now.Day.ToString();
+            sFileName = "Development\\品种订单排名" + sDate + ".xls";
+            sSheetName = System.DateTime.Now.ToShortTimeString().Replace(":", "");
+            exAgent.CreateNewSheet(sFileName, sTemplateSheet, sSheetName, "", "");
             FillInData(columns, dsSource.Tables["VKPOS"], 2, 1);
             if (exAgent != null) { exAgent.Save(""); exAgent.Close(); }
 
